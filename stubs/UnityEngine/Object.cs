@@ -83,9 +83,11 @@ namespace UnityEngine
 				PlayerLoop.Deactivate();
 		}
 
-		public T AddComponent<T>() where T : Component, new()
+		public T AddComponent<T>() where T : Component => (T)AddComponent(typeof(T));
+
+		public Component AddComponent(Type componentType)
 		{
-			T component = new T();
+			Component component = (Component)Activator.CreateInstance(componentType);
 			component.gameObject = this;
 			components.Add(component);
 			if (component is MonoBehaviour behaviour && PlayerLoop.loaded && activeInHierarchy)

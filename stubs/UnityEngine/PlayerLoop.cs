@@ -165,7 +165,7 @@ namespace UnityEngine
 				{
 					foreach (FieldInfo field in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 					{
-						if (field.IsNotSerialized)
+						if (field.IsDefined(typeof(NonSerializedAttribute), false))
 							continue;
 						object value = field.GetValue(pair.Key);
 						if (value is Object inside && copies.TryGetValue(inside, out Object copy))
