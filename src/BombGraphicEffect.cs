@@ -43,8 +43,8 @@ public class BombGraphicEffect : MonoBehaviour
 			this.transform.localScale = Vector2.MoveTowards(this.transform.localScale, originalScale, enlargmentVelocity * Time.deltaTime);
 			yield return new WaitForEndOfFrame();
 		}
-		// Alpha can drop below zero in one step, so the loop ends only when it hits zero exactly.
-		while (spriteRenderer.color.a != 0)
+		// Alpha can drop below zero in one step, so the loop ends once it is at or below zero.
+		while (spriteRenderer.color.a > 0)
 		{
 			Color c = spriteRenderer.color;
 			c.a -= Time.deltaTime * fadingVelocity;
