@@ -33,7 +33,7 @@ public class Ball : MonoBehaviour
     {
         if (currentBallSpriteName != ShopHandler.instance.shopItemToUse.name)
         {
-
+            SetBallSpriteFromShop();
         }
 
         // Held balls under "Character" have no collider, so they cannot hit anything before being
@@ -61,7 +61,7 @@ public class Ball : MonoBehaviour
 
     public void OnChildCollisionEnter2D(Collision2D coll)
     {
-
+        SoundsManager.instance.PlayBounceAudio();
     }
 
 
