@@ -42,7 +42,6 @@ namespace UnityEngine
 
 		public override bool Equals(object other) => other is Vector2 v && x == v.x && y == v.y;
 		public override int GetHashCode() => HashCode.Combine(x, y);
-		public override string ToString() => $"({x:F2}, {y:F2})";
 	}
 
 	public struct Vector3
@@ -79,7 +78,6 @@ namespace UnityEngine
 
 		public override bool Equals(object other) => other is Vector3 v && x == v.x && y == v.y && z == v.z;
 		public override int GetHashCode() => HashCode.Combine(x, y, z);
-		public override string ToString() => $"({x:F2}, {y:F2}, {z:F2})";
 	}
 
 	public struct Quaternion
@@ -154,7 +152,6 @@ namespace UnityEngine
 
 		public override bool Equals(object other) => other is Color c && this == c;
 		public override int GetHashCode() => HashCode.Combine(r, g, b, a);
-		public override string ToString() => $"RGBA({r:F3}, {g:F3}, {b:F3}, {a:F3})";
 	}
 
 	public static class Mathf
