@@ -27,6 +27,7 @@ namespace UnityEngine
 			}
 
 			List<Collider2D> colliders = Colliders();
+			Rigidbody2D[] bodies = colliders.Select(c => c.attachedRigidbody).ToArray();
 			HashSet<(Collider2D, Collider2D)> now = new HashSet<(Collider2D, Collider2D)>();
 			List<Action> messages = new List<Action>();
 			for (int i = 0; i < colliders.Count; i++)
@@ -34,7 +35,7 @@ namespace UnityEngine
 				for (int j = i + 1; j < colliders.Count; j++)
 				{
 					Collider2D a = colliders[i], b = colliders[j];
-					Rigidbody2D bodyA = a.attachedRigidbody, bodyB = b.attachedRigidbody;
+					Rigidbody2D bodyA = bodies[i], bodyB = bodies[j];
 					bool trigger = a.isTrigger || b.isTrigger;
 					// Two colliders of one body never touch; a trigger needs a body on either side,
 					// a solid pair a body that is not kinematic.
