@@ -125,12 +125,13 @@ public static class Scene
 	}
 
 	// The shop item of that name.
-	public static ShopItem Item(string name)
+	public static ShopItem Item(string name) => Child(ShopBallsContainer.instance, name).GetComponent<ShopItem>();
+
+	public static Transform Child(Component parent, string name)
 	{
-		Transform shop = ShopBallsContainer.instance.transform;
-		for (int i = 0; i < shop.childCount; i++)
-			if (shop.GetChild(i).name == name)
-				return shop.GetChild(i).GetComponent<ShopItem>();
+		for (int i = 0; i < parent.transform.childCount; i++)
+			if (parent.transform.GetChild(i).name == name)
+				return parent.transform.GetChild(i);
 		return null;
 	}
 

@@ -59,7 +59,7 @@ public class BonusTests
 		Play.Until(() => bomb == null, 6);
 		Assert.True(SoundsManager.instance.explosionAudio.isPlaying);
 		PlayerLoop.Frame();
-		Transform effect = Play.Child(GraphicEffectsContainer.instance, "BombGraphicEffect(Clone)");
+		Transform effect = Scene.Child(GraphicEffectsContainer.instance, "BombGraphicEffect(Clone)");
 		Assert.True(effect.localScale.x < 0.5f);
 		Play.Seconds(0.1f);
 		Assert.True(near == null);
@@ -76,7 +76,7 @@ public class BonusTests
 		Assert.True(SoundsManager.instance.coinAudio.isPlaying);
 		Assert.Equal("1", ScoreHandler.instance.specialPointsText.text);
 		PlayerLoop.Frame();
-		Transform text = Play.Child(GraphicEffectsContainer.instance, "CoinPlus1FadeText(Clone)");
+		Transform text = Scene.Child(GraphicEffectsContainer.instance, "CoinPlus1FadeText(Clone)");
 		float y = text.position.y;
 		Play.Seconds(0.5f);
 		Assert.True(text.position.y > y);

@@ -56,7 +56,7 @@ public class BrickTests
 		Play.Until(() => brick == null, 2);
 		Assert.Equal(1, ScoreHandler.instance.score);
 		PlayerLoop.Frame();
-		Assert.NotNull(Play.Child(GraphicEffectsContainer.instance, "hitParticle(Clone)"));
+		Assert.NotNull(Scene.Child(GraphicEffectsContainer.instance, "hitParticle(Clone)"));
 	}
 
 	[Fact]

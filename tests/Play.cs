@@ -59,14 +59,6 @@ static class Play
 		return brick;
 	}
 
-	public static Transform Child(Component parent, string name)
-	{
-		for (int i = 0; i < parent.transform.childCount; i++)
-			if (parent.transform.GetChild(i).name == name)
-				return parent.transform.GetChild(i);
-		return null;
-	}
-
 	// What the action writes to standard output.
 	public static string Output(Action action)
 	{
