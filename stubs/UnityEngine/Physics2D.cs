@@ -57,9 +57,10 @@ namespace UnityEngine
 					messages.Add(() => Send(b, "OnCollisionEnter2D", new Collision2D(a)));
 				}
 			}
+			HashSet<Collider2D> counted = new HashSet<Collider2D>(colliders);
 			foreach ((Collider2D a, Collider2D b) in touching)
 			{
-				if (!now.Contains((a, b)) && (a.isTrigger || b.isTrigger) && colliders.Contains(a) && colliders.Contains(b))
+				if (!now.Contains((a, b)) && (a.isTrigger || b.isTrigger) && counted.Contains(a) && counted.Contains(b))
 				{
 					messages.Add(() => Send(a, "OnTriggerExit2D", b));
 					messages.Add(() => Send(b, "OnTriggerExit2D", a));
