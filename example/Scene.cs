@@ -124,8 +124,8 @@ public static class Scene
 		gui.tutorialGUI = Panel("Tutorial", canvas).AddComponent<TutorialGUI>();
 	}
 
-	// The shop item of that name.
-	public static ShopItem Item(string name) => Child(ShopBallsContainer.instance, name).GetComponent<ShopItem>();
+	// The shop item of that name, or null if there is none.
+	public static ShopItem Item(string name) => Child(ShopBallsContainer.instance, name)?.GetComponent<ShopItem>();
 
 	public static Transform Child(Component parent, string name)
 	{
