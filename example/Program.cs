@@ -63,11 +63,10 @@ static string Places(Transform parent, Func<Transform, string> label) => string.
 	.Select(child => (label: label(child), pixel: Camera.main.WorldToScreenPoint(child.GetComponent<Collider2D>().bounds.center)))
 	.Select(place => FormattableString.Invariant($"{place.label}@{place.pixel.x:F0},{place.pixel.y:F0}")));
 
-static string State()
+string State()
 {
 	string bricks = Places(BricksGenerator.instance.transform, brick => brick.GetComponent<Brick>().life.ToString());
 	string bonuses = Places(BonusGenerator.instance.transform, bonus => bonus.name.Replace("(Clone)", ""));
-	GUIManager gui = GUIManager.instance;
 	string panels = string.Join(" ", new[] { gui.oneMoreChanceGUI, gui.gameOverGUI, gui.tutorialGUI.gameObject }.Where(p => p.activeSelf).Select(p => p.name));
 	return $"t={Time.time:F1} state={GameManager.instance.gameState} score={ScoreHandler.instance.score} coins={ScoreHandler.instance.specialPointsText.text}"
 		+ $" item={ShopHandler.instance.shopItemToUse.name} level={Character.instance.level} wave={BricksGenerator.instance.spawnTimes}"
