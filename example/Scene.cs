@@ -53,7 +53,7 @@ public static class Scene
 			if (field.FieldType == typeof(AudioSource))
 				field.SetValue(sounds, managers.AddComponent<AudioSource>());
 		managers.AddComponent<RateManager>().androidAppStoreUrl = "market://details?id=com.example.game";
-		managers.AddComponent<CallAndroid>();
+		Make("CallAndroid").AddComponent<CallAndroid>();
 
 		GameObject character = Make("Character");
 		Character characterScript = character.AddComponent<Character>();

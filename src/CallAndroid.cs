@@ -21,7 +21,10 @@ public class CallAndroid : MonoBehaviour
 	public static CallAndroid Instance {
 		get {
 			if (_instance == null) {
-				_instance = new CallAndroid ();
+				// A bridge lives on a game object; Start is called at once so that jo is there for the
+				// first native call.
+				_instance = new GameObject ("CallAndroid").AddComponent<CallAndroid> ();
+				_instance.Start ();
 			}
 			return _instance;
 		}
@@ -45,8 +48,10 @@ public class CallAndroid : MonoBehaviour
 
 	void Start ()
 	{
-		// jo exists only after Start, so native calls need Start to have run.
-		_instance = this;
+		// jo exists only after Start, so native calls need Start to have run. A duplicate that Awake
+		// has queued for destruction leaves the instance as it is.
+		if (_instance != this)
+			return;
 		//Get jc and jo from the unity side
 		jc = new AndroidJavaClass ("com.unity3d.player.UnityPlayer");
 		//According to the current Activity's static variable object named   "currentActivity". 

@@ -46,4 +46,18 @@ public class AndroidTests
 		});
 		Assert.Equal(2, Regex.Matches(output, @"currentActivity\.showNativeAd\(\)").Count);
 	}
+
+	[Fact]
+	public void ADuplicateBridgeLeavesTheFirstInPlaceAndALostBridgeIsMadeAgain()
+	{
+		Play.Load();
+		CallAndroid bridge = CallAndroid.Instance;
+		new GameObject("CallAndroid").AddComponent<CallAndroid>();
+		PlayerLoop.Frame();
+		Assert.Same(bridge, CallAndroid.Instance);
+
+		UnityEngine.Object.Destroy(bridge.gameObject);
+		PlayerLoop.Frame();
+		Assert.Contains("currentActivity.showNativeAd()", Play.Output(CallAndroid.Instance.showNativeAds));
+	}
 }
