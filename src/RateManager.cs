@@ -15,8 +15,9 @@ public class RateManager : MonoBehaviour {
 	public void rateGame()
 	{
 		string url = string.Empty;
-		// The Android URL is opened on every platform.
 		url = androidAppStoreUrl;
+		if (Application.platform == RuntimePlatform.IPhonePlayer)
+			url = iOSAppStoreUrl;
 		Application.OpenURL (url);
 	}
 }

@@ -7,10 +7,15 @@ using Xunit;
 public class AndroidTests
 {
 	[Fact]
-	public void RatingOpensTheAndroidStorePage()
+	public void RatingOpensTheStorePageOfThePlatform()
 	{
 		Play.Load();
 		Assert.Contains("Application.OpenURL market://details?id=com.example.game", Play.Output(RateManager.instance.rateGame));
+		RateManager.instance.iOSAppStoreUrl = "itms-apps://apps.apple.com/app/id1";
+		Application.platform = RuntimePlatform.IPhonePlayer;
+		string output = Play.Output(RateManager.instance.rateGame);
+		Application.platform = RuntimePlatform.Android;
+		Assert.Contains("Application.OpenURL itms-apps://apps.apple.com/app/id1", output);
 	}
 
 	[Fact]

@@ -1,6 +1,7 @@
 // Stand-in for the Unity engine's player loop: the scene load, the frames, coroutines, Instantiate
-// and Destroy, with Time, Application, Debug, Input and Resources. PlayerLoop.Frame and Run, and
-// Resources.Register and Input.PressKey, are the host's side, where the engine would act.
+// and Destroy, with Time, Application (on the Android platform), Debug, Input and Resources.
+// PlayerLoop.Frame and Run, and Resources.Register and Input.PressKey, are the host's side, where
+// the engine would act.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -257,9 +258,17 @@ namespace UnityEngine
 		public static float time => (float)PlayerLoop.time;
 	}
 
+	public enum RuntimePlatform
+	{
+		Android = 11,
+		IPhonePlayer = 8
+	}
+
 	public static class Application
 	{
 		public static int targetFrameRate = -1;
+		// The stand-in plays the Android build.
+		public static RuntimePlatform platform = RuntimePlatform.Android;
 
 		public static void OpenURL(string url) => Console.WriteLine("Application.OpenURL " + url);
 
