@@ -32,8 +32,7 @@ public class BonusHandler : MonoBehaviour
 
 	public IEnumerator StartTimerBonus(float duration)
 	{
-		// Concurrent calls share one flag, so an earlier call can clear it before a later one
-		// ends.
+		// TimeBonus stops a running call before it starts a new one, so one call owns the flag.
 		timerBonusEnabled = true;
 		SoundsManager.instance.PlayClockAudio();
 		yield return new WaitForSeconds(duration);

@@ -47,7 +47,9 @@ public class TimeBonus : MonoBehaviour
 		}
 		else
 		{
-			// Run on BonusHandler so the flag is still cleared after this object is destroyed.
+			// Run on BonusHandler so the flag is still cleared after this object is destroyed. A
+			// running timer bonus is stopped first, so the flag stays set until the new one ends.
+			BonusHandler.instance.StopAllCoroutines();
 			BonusHandler.instance.StartCoroutine(BonusHandler.instance.StartTimerBonus(BonusHandler.instance.bonusesDuration));
 			BonusTimer.instance.Activate();
 			Destroy(this.gameObject);
