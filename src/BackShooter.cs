@@ -29,8 +29,9 @@ public class BackShooter : MonoBehaviour
 	{
 		isHidden = false;
 		this.gameObject.SetActive(true);
-		// Each Show starts its own countdown, so an earlier countdown can hide it before a later
+		// Each Show restarts the countdown, so an earlier countdown can't hide it before a later
 		// one ends.
+		StopAllCoroutines();
 		StartCoroutine(HideCountDown());
 	}
 
