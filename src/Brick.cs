@@ -108,7 +108,8 @@ public class Brick : MonoBehaviour {
 
 	public void TakeDamage () {
 
-		if (GameManager.instance.gameState == GameManager.GameState.gameover) {
+		// A broken brick waiting for its destruction takes no more hits, so it scores once.
+		if (GameManager.instance.gameState == GameManager.GameState.gameover || life <= 0) {
 			return;
 		}
 			
