@@ -32,8 +32,10 @@ public class LaserHandler : MonoBehaviour
 
 	public void StartLaserEffect()
 	{
-		// No running check, so overlapping bonuses run side by side and the first to end restores
-		// sprite and flag.
+		// A new laser replaces a running one, so the first can't end it early by restoring sprite
+		// and flag.
+		StopAllCoroutines();
+		Character.instance.StopShake();
 		StartCoroutine(ShootLaser());
 	}
 
