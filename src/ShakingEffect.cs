@@ -10,7 +10,8 @@ public class ShakingEffect : MonoBehaviour {
 	public RectTransform rectTransform;
 
 	void Awake () {
-
+		// Read in Awake, so a shake that ends with the object disabled doesn't move the origin.
+		originalPosition = this.GetComponent<RectTransform> ().anchoredPosition;
 	}
 
 	void Start () {
@@ -24,7 +25,7 @@ public class ShakingEffect : MonoBehaviour {
 	public IEnumerator StartEffect () {
 		while (true) {
 			// Converting to Vector2 drops the z of insideUnitSphere, so the shake is 2D around the
-			// position captured at enable.
+			// position captured in Awake.
 			rectTransform.anchoredPosition = originalPosition + UnityEngine.Random.insideUnitSphere * shakingPower;
 			yield return new WaitForSeconds (shakingVelocity);
 		}
@@ -32,7 +33,6 @@ public class ShakingEffect : MonoBehaviour {
 
 	void OnEnable () {
 		rectTransform = this.GetComponent<RectTransform> ();
-		originalPosition = rectTransform.anchoredPosition;
 		StartCoroutine (StartEffect ());
 	}
 }
