@@ -128,8 +128,8 @@ public class BricksGenerator : MonoBehaviour {
 	public CubeType GetBrickToSpawnType () {
 		int randomNumber = Random.Range (0, 100);
 		CubeType cubeType = CubeType.BRICK;
-		// Values run 0 to 99; only 81 to 99 (19 in 100) give HALFBRICK.
-		if (randomNumber > brickSpawnProbability) {
+		// Values run 0 to 99; 80 to 99 (20 in 100) give HALFBRICK.
+		if (randomNumber >= brickSpawnProbability) {
 			cubeType = CubeType.HALFBRICK;
 		}
 		return cubeType;
