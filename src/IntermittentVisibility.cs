@@ -38,6 +38,8 @@ public class IntermittentVisibility : MonoBehaviour {
 	}
 
 	void OnEnable () {
+		// Disabling can stop the loop while hidden, so each loop starts visible.
+		canvasRenderer.SetAlpha (originalAlpha);
 		StartCoroutine (StartEffect ());
 	}
 }
