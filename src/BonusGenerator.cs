@@ -57,7 +57,7 @@ public class BonusGenerator : MonoBehaviour
 				// Random.Range with float limits accepts them in either order, so top before
 				// bottom still works.
 				newPosition.x = UnityEngine.Random.Range(BonusSpawnBound.instance.LeftSideXCoord(), BonusSpawnBound.instance.RightSideXCoord());
-				newPosition.y = UnityEngine.Random.Range(BonusSpawnBound.instance.TopSideXCoord(), BonusSpawnBound.instance.BottomSideXCoord());
+				newPosition.y = UnityEngine.Random.Range(BonusSpawnBound.instance.TopSideYCoord(), BonusSpawnBound.instance.BottomSideYCoord());
 
 				float distanceBetweenPositions = Vector2.Distance(newPosition, Character.instance.transform.position);
 				// Resamples until far enough away; if the whole bound lies within 1.5 units of the
@@ -65,7 +65,7 @@ public class BonusGenerator : MonoBehaviour
 				while (distanceBetweenPositions < minimiumDistanceFromPlayer)
 				{
 					newPosition.x = UnityEngine.Random.Range(BonusSpawnBound.instance.LeftSideXCoord(), BonusSpawnBound.instance.RightSideXCoord());
-					newPosition.y = UnityEngine.Random.Range(BonusSpawnBound.instance.TopSideXCoord(), BonusSpawnBound.instance.BottomSideXCoord());
+					newPosition.y = UnityEngine.Random.Range(BonusSpawnBound.instance.TopSideYCoord(), BonusSpawnBound.instance.BottomSideYCoord());
 
 					distanceBetweenPositions = Vector2.Distance(newPosition, Character.instance.transform.position);
 				}

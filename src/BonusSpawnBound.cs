@@ -35,15 +35,12 @@ public class BonusSpawnBound : MonoBehaviour
 		return boxCollider.bounds.center.x + boxCollider.bounds.extents.x;
 	}
 
-	/// <summary>
-	/// Despite the name this returns a Y value, the top edge.
-	/// </summary>
-	public float TopSideXCoord()
+	public float TopSideYCoord()
 	{
 		return boxCollider.bounds.center.y + boxCollider.bounds.extents.y;
 	}
 
-	public float BottomSideXCoord()
+	public float BottomSideYCoord()
 	{
 		return boxCollider.bounds.center.y - boxCollider.bounds.extents.y;
 	}

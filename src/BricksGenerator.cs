@@ -77,26 +77,25 @@ public class BricksGenerator : MonoBehaviour {
 		
 		if (spawnSide == SpawnSide.top) {
 			float randomX = UnityEngine.Random.Range (SpawnBound.instance.LeftSideXCoord (), SpawnBound.instance.RightSideXCoord ());
-			// TopSideXCoord and BottomSideXCoord are used as the y of the top and bottom edges.
-			float spawnY = SpawnBound.instance.TopSideXCoord ();
+			float spawnY = SpawnBound.instance.TopSideYCoord ();
 			position = new Vector3 (randomX, spawnY, 0);
 		}
 
 		if (spawnSide == SpawnSide.bottom) {
 			float randomX = UnityEngine.Random.Range (SpawnBound.instance.LeftSideXCoord (), SpawnBound.instance.RightSideXCoord ());
-			float spawnY = SpawnBound.instance.BottomSideXCoord ();
+			float spawnY = SpawnBound.instance.BottomSideYCoord ();
 			position = new Vector3 (randomX, spawnY, 0);
 		}
 
 		if (spawnSide == SpawnSide.left) {
 			float spawnX = SpawnBound.instance.LeftSideXCoord ();
-			float randomY = UnityEngine.Random.Range (SpawnBound.instance.TopSideXCoord (), SpawnBound.instance.BottomSideXCoord ());
+			float randomY = UnityEngine.Random.Range (SpawnBound.instance.TopSideYCoord (), SpawnBound.instance.BottomSideYCoord ());
 			position = new Vector3 (spawnX, randomY, 0);
 		}
 
 		if (spawnSide == SpawnSide.right) {
 			float spawnX = SpawnBound.instance.RightSideXCoord ();
-			float randomY = UnityEngine.Random.Range (SpawnBound.instance.TopSideXCoord (), SpawnBound.instance.BottomSideXCoord ());
+			float randomY = UnityEngine.Random.Range (SpawnBound.instance.TopSideYCoord (), SpawnBound.instance.BottomSideYCoord ());
 			position = new Vector3 (spawnX, randomY, 0);
 		}
 

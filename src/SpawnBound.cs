@@ -12,7 +12,7 @@ public class SpawnBound : MonoBehaviour {
 	}
 	
 	void Start () {
-		print (BottomSideXCoord ());
+		print (BottomSideYCoord ());
 	}
 
 	// Update is called once per frame
@@ -30,13 +30,10 @@ public class SpawnBound : MonoBehaviour {
 	public float RightSideXCoord(){
 		return boxCollider.bounds.center.x + boxCollider.bounds.extents.x;
 	}
-	/// <summary>
-	/// Despite the XCoord names, Top and Bottom return y values.
-	/// </summary>
-	public float TopSideXCoord(){
+	public float TopSideYCoord(){
 		return boxCollider.bounds.center.y + boxCollider.bounds.extents.y;
 	}
-	public float BottomSideXCoord(){
+	public float BottomSideYCoord(){
 		return boxCollider.bounds.center.y - boxCollider.bounds.extents.y;
 	}
 }
