@@ -77,7 +77,7 @@ public class BombBonus : MonoBehaviour
 
 	void InstantiateGraphicEffect()
 	{
-		GameObject pref = Instantiate(Resources.Load("BombGraphicEffect"), this.transform.position, Quaternion.identity) as GameObject;
+		Instantiate(Resources.Load("BombGraphicEffect"), this.transform.position, Quaternion.identity);
 	}
 
 	void OnDrawGizmos()

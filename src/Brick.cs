@@ -171,7 +171,7 @@ public class Brick : MonoBehaviour {
 	}
 
 	void InstantiateDestroyParticle () {
-		GameObject particle = Instantiate (Resources.Load ("hitParticle"), transform.position, Quaternion.identity) as GameObject;
+		Instantiate (Resources.Load ("hitParticle"), transform.position, Quaternion.identity);
 	}
 
 	void UpdateLifeText () {

@@ -49,7 +49,7 @@ public class CoinBonus : MonoBehaviour
 			SoundsManager.instance.PlayCoinAudio();
 			// Adds one coin through special points.
 			ScoreHandler.instance.increaseSpecialPoints(1);
-			GameObject textPref = Instantiate(Resources.Load("CoinPlus1FadeText"), this.transform.position, Quaternion.identity) as GameObject;
+			Instantiate(Resources.Load("CoinPlus1FadeText"), this.transform.position, Quaternion.identity);
 			Destroy(this.gameObject);
 		}
 	}

@@ -37,7 +37,6 @@ public class MergeListener : MonoBehaviour {
 		if (coll.name == "GameOverBound") {
 			GameManager.instance.gameState = GameManager.GameState.gameover;
 			Debug.Log ("GAMEOVER");
-			Brick gameOverBrick = coll.GetComponentInParent<Brick> ();
 			brick.StartCoroutine (brick.MoveToGameOverBound ());
 			boxCollider.enabled = false;
 		}

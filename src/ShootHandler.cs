@@ -52,14 +52,14 @@ public class ShootHandler : MonoBehaviour {
 				// The prefab is picked by exact shop item name. Any name that doesn't match falls
 				// back to ballGo.
 				if (ShopHandler.instance.shopItemToUse.name == "ChupaBall") {
-					ballGameObject = (GameObject)Instantiate (chupaGo, pointerPosition, Quaternion.Euler (Shooter.instance.transform.eulerAngles));
+					ballGameObject = Instantiate (chupaGo, pointerPosition, Quaternion.Euler (Shooter.instance.transform.eulerAngles));
 				}
 				else if (ShopHandler.instance.shopItemToUse.name == "Giant Ball") {
-					ballGameObject = (GameObject)Instantiate (giantGo, pointerPosition, Quaternion.Euler (Shooter.instance.transform.eulerAngles));
+					ballGameObject = Instantiate (giantGo, pointerPosition, Quaternion.Euler (Shooter.instance.transform.eulerAngles));
 				} else if (ShopHandler.instance.shopItemToUse.name == "Tiny Ball") {
-					ballGameObject = (GameObject)Instantiate (tinyGo, pointerPosition, Quaternion.Euler (Shooter.instance.transform.eulerAngles));
+					ballGameObject = Instantiate (tinyGo, pointerPosition, Quaternion.Euler (Shooter.instance.transform.eulerAngles));
 				} else {
-					ballGameObject = (GameObject)Instantiate (ballGo, pointerPosition, Quaternion.Euler (Shooter.instance.transform.eulerAngles));
+					ballGameObject = Instantiate (ballGo, pointerPosition, Quaternion.Euler (Shooter.instance.transform.eulerAngles));
 				}	
 				Ball ball = ballGameObject.GetComponent<Ball> ();
 				// All balls are grouped under BallsContainer.
@@ -69,7 +69,7 @@ public class ShootHandler : MonoBehaviour {
 
 			if (!BackShooter.instance.isHidden) {
 				pointerPosition = Shooter.instance.transform.position;
-				ballGameObject = (GameObject)Instantiate (backBallGo, pointerPosition, Quaternion.Euler (Shooter.instance.transform.eulerAngles));
+				ballGameObject = Instantiate (backBallGo, pointerPosition, Quaternion.Euler (Shooter.instance.transform.eulerAngles));
 				BackBall backBall = ballGameObject.GetComponent<BackBall> ();
 				backBall.transform.SetParent (BallsContainer.instance.transform);
 				Vector3 obj = Shooter.instance.transform.rotation.eulerAngles;
