@@ -64,8 +64,8 @@ public class BombBonus : MonoBehaviour
 	void DestroyAllBricksInRadius()
 	{
 		// Any tagged "Brick" in the radius must carry a Brick component or the next lines throw.
-		Collider2D[] collidersO = Physics2D.OverlapCircleAll(this.transform.position, bombRaduis);
-		foreach (var item in collidersO)
+		Collider2D[] colliders = Physics2D.OverlapCircleAll(this.transform.position, bombRaduis);
+		foreach (var item in colliders)
 		{
 			if (item.transform.tag == "Brick")
 			{		
