@@ -201,5 +201,8 @@ namespace UnityEngine
 		public Vector3 center, extents;
 
 		public Bounds(Vector3 center, Vector3 size) { this.center = center; extents = size * 0.5f; }
+
+		public Vector3 min => center - extents;
+		public Vector3 max => center + extents;
 	}
 }

@@ -171,8 +171,7 @@ namespace UnityEngine
 		public override Vector2 ClosestPoint(Vector2 position)
 		{
 			Bounds b = bounds;
-			return new Vector2(Math.Clamp(position.x, b.center.x - b.extents.x, b.center.x + b.extents.x),
-				Math.Clamp(position.y, b.center.y - b.extents.y, b.center.y + b.extents.y));
+			return new Vector2(Math.Clamp(position.x, b.min.x, b.max.x), Math.Clamp(position.y, b.min.y, b.max.y));
 		}
 
 		internal override float RayDistance(Vector2 origin, Vector2 direction)
@@ -180,7 +179,7 @@ namespace UnityEngine
 			Bounds b = bounds;
 			float near = 0, far = float.MaxValue;
 			float[] from = { origin.x, origin.y }, along = { direction.x, direction.y };
-			float[] low = { b.center.x - b.extents.x, b.center.y - b.extents.y }, high = { b.center.x + b.extents.x, b.center.y + b.extents.y };
+			float[] low = { b.min.x, b.min.y }, high = { b.max.x, b.max.y };
 			for (int axis = 0; axis < 2; axis++)
 			{
 				if (Math.Abs(along[axis]) < 1e-6f)
